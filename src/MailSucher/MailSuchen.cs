@@ -1,0 +1,131 @@
+/* Projekt: Holmes - ein Suchprogramm
+ * Datei: MailSuchen.cs
+ * Zweck: Sucheklasse für Outlook-E-Mails
+ */
+using System;
+using System.Collections;
+using Microsoft.Office.Interop.Outlook;
+using System.Text.RegularExpressions;
+
+namespace MailSucher 
+{
+	/// <summary>
+	/// Searches the Outlook inbox, case-insensitively, for the term in body, subject and sender
+	/// name. Hits go into four parallel lists, and one index refers to the same mail in all of
+	/// them.
+	/// </summary>
+	public class MailSuchen 
+	{
+		private int a;
+		private ArrayList	Fundstellen_Mail_Betreff;
+		private ArrayList   Fundstellen_Mail_Gesendet;
+		private ArrayList   Fundstellen_Mail_Absender;
+		private ArrayList   Fundstellen_Mail_Body;
+		private _NameSpace  oNameSpace;
+		private MAPIFolder  oInboxFolder;
+
+		#region Konstruktor
+		public MailSuchen(string suchbegriff)
+		{
+			a = 0;
+			Fundstellen_Mail_Betreff    = new ArrayList();
+			Fundstellen_Mail_Gesendet   = new ArrayList();
+			Fundstellen_Mail_Absender   = new ArrayList();
+			Fundstellen_Mail_Body       = new ArrayList();
+
+
+			try
+			{
+				// An invalid pattern throws here and is caught below, leaving zero hits.
+				Regex cRx = new Regex(suchbegriff, RegexOptions.IgnoreCase);
+
+				Microsoft.Office.Interop.Outlook.Application m_objOutlook;
+				m_objOutlook = new Microsoft.Office.Interop.Outlook.Application();
+				m_objOutlook =new Microsoft.Office.Interop.Outlook.Application();
+				oNameSpace = m_objOutlook.GetNamespace("MAPI");
+				oNameSpace.Logon(null, null, false, false);
+				oInboxFolder = oNameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderInbox);
+
+				// Every item is cast to MailItem. An item of another type throws, and that ends
+				// the loop; hits found so far are kept.
+				foreach(MailItem mail in oInboxFolder.Items)
+				{
+					// Mail haben keinen Body
+					if(mail.Body == null)
+					{
+						// Regex.Match throws on null, so empty bodies and subjects are replaced by
+						// a blank. The item is not saved here.
+						mail.Body = " ";
+					}
+					if(mail.Subject == null)
+					{
+						mail.Subject=" ";
+					}
+
+					Match cM        = cRx.Match(mail.Body);
+					Match cM2       = cRx.Match(mail.Subject);
+					Match cM3       = cRx.Match(mail.SenderName);
+
+					if (cM.Success || cM2.Success || cM3.Success)
+					{
+						Console.WriteLine("********************************************");
+						Console.WriteLine("Betreff: "+mail.Subject);
+						Console.WriteLine("Datum: "+mail.ReceivedTime);
+						Console.WriteLine("Absender: "+mail.SenderName);
+						Console.WriteLine("********************************************");
+						Fundstellen_Mail_Betreff.Add(mail.Subject);
+						Fundstellen_Mail_Gesendet.Add(mail.ReceivedTime);
+						Fundstellen_Mail_Absender.Add(mail.SenderName);
+						Fundstellen_Mail_Body.Add(mail.Body);
+					}
+				}
+			}
+			catch(System.Exception e) 
+			{
+				Console.WriteLine(e);
+			}
+
+
+		}
+		#endregion
+
+		#region Properties
+		/// <summary>
+		/// Selects the index read by the abdafuer_mail properties. It is not range-checked, so
+		/// values from 0 to groesse_mail - 1 are valid.
+		/// </summary>
+		public int zaehler
+		{
+			get		{return a;}
+			set		{a = value;}
+		}
+
+		public string abdafuer_mail
+		{
+			get		{ return Convert.ToString(Fundstellen_Mail_Betreff[a]);		}
+		}
+
+		public string abdafuer_mail2
+		{
+			// ReceivedTime is stored as a date and turned into text only here, using the current
+			// culture.
+			get		{ return Convert.ToString(Fundstellen_Mail_Gesendet[a]);		}
+		}
+
+		public string abdafuer_mail3
+		{
+			get		{ return Convert.ToString(Fundstellen_Mail_Absender[a]);		}
+		}
+
+		public string abdafuer_mail4
+		{
+			get		{ return Convert.ToString(Fundstellen_Mail_Body[a]);		}
+		}
+
+		public int groesse_mail
+		{
+			get   { return Fundstellen_Mail_Betreff.Count;				  }
+		}
+		#endregion
+	}
+}
