@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Ergebnis;
+using Xunit;
+
+// Windows Forms unter Mono will einen Thread nach dem anderen.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	public class ResultatTests
+	{
+		private static string NeuerOrdner()
+		{
+			string ordner = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(ordner);
+			return ordner;
+		}
+
+		private static T Feld<T>(Resultat resultat, string name)
+		{
+			return (T)typeof(Resultat).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(resultat);
+		}
+
+		/* Wählt eine Gruppe im Baum und liefert die Zeilen der Liste. */
+		private static string[][] Gruppe(Resultat resultat, string name)
+		{
+			TreeView tree = Feld<TreeView>(resultat, "tree");
+			foreach(TreeNode node in tree.Nodes)
+			{
+				if(node.Text == name)
+				{
+					tree.SelectedNode = node;
+				}
+			}
+			ListView liste = Feld<ListView>(resultat, "liste");
+			string[][] zeilen = new string[liste.Items.Count][];
+			for(int i = 0; i < zeilen.Length; i++)
+			{
+				zeilen[i] = new string[liste.Items[i].SubItems.Count];
+				for(int j = 0; j < zeilen[i].Length; j++)
+				{
+					zeilen[i][j] = liste.Items[i].SubItems[j].Text;
+				}
+			}
+			return zeilen;
+		}
+
+		[Fact]
+		public void MailSuche_ListetTrefferNachBetreffUndAbsender()
+		{
+			string ordner = NeuerOrdner();
+			File.WriteAllText(Path.Combine(ordner, "1.eml"), "From: Anna <anna@beispiel.de>\nSubject: Rechnung Holmeswort\nDate: Mon, 07 Dec 2026 10:00:00 +0000\n\nHallo\n");
+			File.WriteAllText(Path.Combine(ordner, "2.eml"), "From: \"Holmeswort Berta\" <berta@beispiel.de>\nSubject: Treffen\nDate: Tue, 08 Dec 2026 11:00:00 +0000\n\nBis morgen\n");
+			File.WriteAllText(Path.Combine(ordner, "3.eml"), "From: Carl <carl@beispiel.de>\nSubject: Sonstiges\nDate: Wed, 09 Dec 2026 12:00:00 +0000\n\nNichts\n");
+			Environment.SetEnvironmentVariable("OUTLOOK_POSTEINGANG", ordner);
+
+			Resultat resultat = new Resultat();
+			resultat.Show();
+			resultat.Einlesen("holmeswort", false, true, false);
+			string[][] zeilen = Gruppe(resultat, "Mail");
+			resultat.Close();
+
+			Assert.Equal(2, zeilen.Length);
+			Assert.Equal(new string[] {"m0", "Rechnung Holmeswort", "Anna", Convert.ToString(DateTime.Parse("2026-12-07T10:00:00Z"))}, zeilen[0]);
+			Assert.Equal(new string[] {"m1", "Treffen", "Holmeswort Berta", Convert.ToString(DateTime.Parse("2026-12-08T11:00:00Z"))}, zeilen[1]);
+		}
+	}
+}
