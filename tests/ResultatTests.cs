@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Dateisuche;
 using Ergebnis;
 using Xunit;
 
@@ -66,6 +67,45 @@ namespace Tests
 			Assert.Equal(2, zeilen.Length);
 			Assert.Equal(new string[] {"m0", "Rechnung Holmeswort", "Anna", Convert.ToString(DateTime.Parse("2026-12-07T10:00:00Z"))}, zeilen[0]);
 			Assert.Equal(new string[] {"m1", "Treffen", "Holmeswort Berta", Convert.ToString(DateTime.Parse("2026-12-08T11:00:00Z"))}, zeilen[1]);
+		}
+
+		/* Die zweite Spalte der Liste, sortiert; die Reihenfolge der Dateien gibt das Dateisystem vor. */
+		private static string[] Pfade(string[][] zeilen)
+		{
+			string[] pfade = new string[zeilen.Length];
+			for(int i = 0; i < zeilen.Length; i++)
+			{
+				pfade[i] = zeilen[i][1];
+			}
+			Array.Sort(pfade, StringComparer.Ordinal);
+			return pfade;
+		}
+
+		[Fact]
+		public void TextSuche_ListetTextUndWordTreffer()
+		{
+			string begriff = Guid.NewGuid().ToString("N");
+			string ordner = NeuerOrdner();
+			string zeile2 = Path.Combine(ordner, "b.txt");
+			string name = Path.Combine(ordner, "a" + begriff + ".txt");
+			string rtf = Path.Combine(ordner, "c.rtf");
+			string doc = Path.Combine(ordner, "d.doc");
+			File.WriteAllText(zeile2, "erste Zeile\nzweite " + begriff + "\n");
+			File.WriteAllText(name, "ohne");
+			File.WriteAllText(Path.Combine(ordner, "e.txt"), "nichts");
+			File.WriteAllText(rtf, @"{\rtf1\ansi{\b Brief} mit " + begriff + @"\par}");
+			File.WriteAllText(doc, @"{\rtf1\ansi Dokument " + begriff + @"\par}");
+
+			new rek_Ordnerliste();
+			Resultat resultat = new Resultat();
+			resultat.Show();
+			resultat.Einlesen(begriff, true, false, false);
+			string[] texte = Pfade(Gruppe(resultat, "Text-Dateien"));
+			string[] worte = Pfade(Gruppe(resultat, "Word-Dokumente"));
+			resultat.Close();
+
+			Assert.Equal(new string[] {name, zeile2}, texte);
+			Assert.Equal(new string[] {rtf, doc}, worte);
 		}
 	}
 }

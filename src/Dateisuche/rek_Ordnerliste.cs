@@ -69,8 +69,8 @@ namespace Dateisuche
 				DirectoryInfo[] dis1 = di.GetDirectories() ;
 				for(int i=0;i<dis1.Length;i++)
 				{
-					// Dieser Ordner soll nicht durchsucht werden.
-					if(Convert.ToString(dis1[i])!="ReinstallBackups")
+					// Dieser Ordner und Ordner-Verknüpfungen sollen nicht durchsucht werden.
+					if(Convert.ToString(dis1[i])!="ReinstallBackups" && (dis1[i].Attributes & FileAttributes.ReparsePoint)==0)
 					{
                         Sucher(dis1[i].FullName) ;
 					}
