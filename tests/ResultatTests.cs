@@ -107,5 +107,25 @@ namespace Tests
 			Assert.Equal(new string[] {name, zeile2}, texte);
 			Assert.Equal(new string[] {rtf, doc}, worte);
 		}
+
+		[Fact]
+		public void WebSuche_ListetTrefferNachTextUndTitel()
+		{
+			string begriff = Guid.NewGuid().ToString("N");
+			string ordner = Environment.GetEnvironmentVariable("GOOGLE_SEITEN");
+			File.WriteAllText(Path.Combine(ordner, begriff + "a.txt"), "http://www.text.de/seite\nTitel\nText mit " + begriff.ToUpper() + "\n");
+			File.WriteAllText(Path.Combine(ordner, begriff + "b.txt"), "http://www.titel.de/\n" + begriff + " im Titel\nText\n");
+			File.WriteAllText(Path.Combine(ordner, begriff + "c.txt"), "http://www.ohne.de/\nTitel\nText\n");
+
+			Resultat resultat = new Resultat();
+			resultat.Show();
+			resultat.Einlesen(begriff, false, false, true);
+			string[][] zeilen = Gruppe(resultat, "Internet");
+			resultat.Close();
+
+			Assert.Equal(2, zeilen.Length);
+			Assert.Equal(new string[] {"i0", "www.text.de/seite"}, zeilen[0]);
+			Assert.Equal(new string[] {"i1", "www.titel.de/"}, zeilen[1]);
+		}
 	}
 }
