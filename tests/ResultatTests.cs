@@ -53,9 +53,10 @@ namespace Tests
 		public void MailSuche_ListetTrefferNachBetreffUndAbsender()
 		{
 			string ordner = NeuerOrdner();
+			// Ohne Betreff und Text, und vor den Treffern: MailSuchen ersetzt beides, statt abzubrechen.
+			File.WriteAllText(Path.Combine(ordner, "0.eml"), "From: Carl <carl@beispiel.de>\nDate: Wed, 09 Dec 2026 12:00:00 +0000\n");
 			File.WriteAllText(Path.Combine(ordner, "1.eml"), "From: Anna <anna@beispiel.de>\nSubject: Rechnung Holmeswort\nDate: Mon, 07 Dec 2026 10:00:00 +0000\n\nHallo\n");
 			File.WriteAllText(Path.Combine(ordner, "2.eml"), "From: \"Holmeswort Berta\" <berta@beispiel.de>\nSubject: Treffen\nDate: Tue, 08 Dec 2026 11:00:00 +0000\n\nBis morgen\n");
-			File.WriteAllText(Path.Combine(ordner, "3.eml"), "From: Carl <carl@beispiel.de>\nSubject: Sonstiges\nDate: Wed, 09 Dec 2026 12:00:00 +0000\n\nNichts\n");
 			Environment.SetEnvironmentVariable("OUTLOOK_POSTEINGANG", ordner);
 
 			Resultat resultat = new Resultat();
