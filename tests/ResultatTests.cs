@@ -55,6 +55,8 @@ namespace Tests
 			string ordner = NeuerOrdner();
 			// Ohne Betreff und Text, und vor den Treffern: MailSuchen ersetzt beides, statt abzubrechen.
 			File.WriteAllText(Path.Combine(ordner, "0.eml"), "From: Carl <carl@beispiel.de>\nDate: Wed, 09 Dec 2026 12:00:00 +0000\n");
+			// Eine Besprechungsanfrage ist keine Mail: die Suche geht an ihr vorbei weiter.
+			File.WriteAllText(Path.Combine(ordner, "00.eml"), "From: Dora <dora@beispiel.de>\nSubject: Holmeswort\nContent-Class: urn:content-classes:calendarmessage\n");
 			File.WriteAllText(Path.Combine(ordner, "1.eml"), "From: Anna <anna@beispiel.de>\nSubject: Rechnung Holmeswort\nDate: Mon, 07 Dec 2026 10:00:00 +0000\n\nHallo\n");
 			File.WriteAllText(Path.Combine(ordner, "2.eml"), "From: \"Holmeswort Berta\" <berta@beispiel.de>\nSubject: Treffen\nDate: Tue, 08 Dec 2026 11:00:00 +0000\n\nBis morgen\n");
 			Environment.SetEnvironmentVariable("OUTLOOK_POSTEINGANG", ordner);
@@ -96,6 +98,8 @@ namespace Tests
 			File.WriteAllText(Path.Combine(ordner, "e.txt"), "nichts");
 			File.WriteAllText(rtf, @"{\rtf1\ansi{\b Brief} mit " + begriff + @"\par}");
 			File.WriteAllText(doc, @"{\rtf1\ansi Dokument " + begriff + @"\par}");
+			// Ein leeres Dokument gibt keinen Text: Word muss trotzdem beendet werden.
+			File.WriteAllText(Path.Combine(ordner, "f.doc"), "");
 
 			new rek_Ordnerliste();
 			Resultat resultat = new Resultat();
@@ -107,6 +111,7 @@ namespace Tests
 
 			Assert.Equal(new string[] {name, zeile2}, texte);
 			Assert.Equal(new string[] {rtf, doc}, worte);
+			Assert.Equal(0, Microsoft.Office.Interop.Word._Application.Laufend);
 		}
 
 		[Fact]

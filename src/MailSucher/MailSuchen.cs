@@ -46,10 +46,14 @@ namespace MailSucher
 				oNameSpace.Logon(null, null, false, false);
 				oInboxFolder = oNameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderInbox);
 
-				// Every item is cast to MailItem. An item of another type throws, and that ends
-				// the loop; hits found so far are kept.
-				foreach(MailItem mail in oInboxFolder.Items)
+				// Items of another type, such as meeting requests or delivery reports, are skipped.
+				foreach(object item in oInboxFolder.Items)
 				{
+					MailItem mail = item as MailItem;
+					if(mail == null)
+					{
+						continue;
+					}
 					// Mail haben keinen Body
 					if(mail.Body == null)
 					{

@@ -81,17 +81,18 @@ namespace StringSucher
 							String.Compare(Reader.Value,Reader.Value.Length-3,"rtf",0,3,true)==0)
 						{
 
+							Microsoft.Office.Interop.Word.Application oWord = null;
+							object index = Type.Missing;
 							try 
 							{
 								// Word wird gestartet
-								Microsoft.Office.Interop.Word.Application oWord = new Microsoft.Office.Interop.Word.Application();
+								oWord = new Microsoft.Office.Interop.Word.Application();
 								oWord.Visible = false;
 
 								// Dateinamen werden übergeben
 								object filename = Reader.Value;
 								object falsch = false;
 								object wahr = true;
-								object index = Type.Missing;
 								// Opened read-only, without a conversion prompt, and not added to
 								// the recent files list.
 								Document doc = oWord.Documents.Open(ref filename, ref falsch, ref wahr, ref falsch, ref index, ref index, ref index, ref index, ref index, ref index, ref index, ref wahr, ref index, ref index, ref falsch);
@@ -112,12 +113,19 @@ namespace StringSucher
 								}
 
 								System.Windows.Forms.Clipboard.SetDataObject("",false);
-								oWord.Application.Quit(ref index, ref index, ref index);
 
 							}
 							catch(Exception e) 
 							{
 								Console.WriteLine(e);
+							}
+							finally
+							{
+								// Word wird auch nach einem Fehler beendet
+								if(oWord != null)
+								{
+									oWord.Application.Quit(ref index, ref index, ref index);
+								}
 							}
 						}
 					}

@@ -70,6 +70,8 @@ namespace WebSucher
 					// So lange lesen, bis nichts mehr da ist.
 					inhalt = sr.ReadLine();
 				}
+				sr.Close();
+				resp.Close();
 			} // Ausnahmebehandlung
 			catch(Exception e) 
 			{

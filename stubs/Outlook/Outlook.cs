@@ -52,12 +52,25 @@ namespace Microsoft.Office.Interop.Outlook
 					Array.Sort(dateien, StringComparer.Ordinal);
 					foreach(string datei in dateien)
 					{
-						mails.Add(new MailItem(File.ReadAllLines(datei)));
+						string[] zeilen = File.ReadAllLines(datei);
+						// Eine Besprechungsanfrage ist in Outlook keine Mail, sondern ein MeetingItem.
+						if(Array.IndexOf(zeilen, "Content-Class: urn:content-classes:calendarmessage") >= 0)
+						{
+							mails.Add(new MeetingItem());
+						}
+						else
+						{
+							mails.Add(new MailItem(zeilen));
+						}
 					}
 				}
 				return mails;
 			}
 		}
+	}
+
+	public class MeetingItem
+	{
 	}
 
 	public class MailItem

@@ -14,7 +14,20 @@ namespace Microsoft.Office.Interop.Word
 	/// </summary>
 	public class _Application
 	{
+		private static int laufend;
 		private Documents dokumente = new Documents();
+
+		/* Jedes neue Objekt startet ein Word, das bis Quit läuft. */
+		public _Application()
+		{
+			laufend++;
+		}
+
+		/* Wie viele gestartete Word noch laufen. */
+		public static int Laufend
+		{
+			get		{ return laufend; }
+		}
 
 		public bool Visible
 		{
@@ -35,6 +48,7 @@ namespace Microsoft.Office.Interop.Word
 		/* Beendet den Platzhalter: die geöffneten Dokumente werden vergessen. */
 		public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
 		{
+			laufend--;
 			dokumente = new Documents();
 		}
 	}
