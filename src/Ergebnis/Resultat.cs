@@ -215,9 +215,9 @@ namespace Ergebnis
 					Mailsuche.zaehler=i;
 					tree.Nodes[2].Nodes.Add(new TreeNode(Mailsuche.abdafuer_mail));
 					Betreff.Add(Mailsuche.abdafuer_mail);
-					Gesendet.Add(Mailsuche.abdafuer_mail2);
-					Body.Add(Mailsuche.abdafuer_mail4);
-					Absender.Add(Mailsuche.abdafuer_mail3);
+					Gesendet.Add(Mailsuche.abdafuer_mail_gesendet);
+					Body.Add(Mailsuche.abdafuer_mail_body);
+					Absender.Add(Mailsuche.abdafuer_mail_absender);
 				}
 			} // Webdokumente prüfen
 			if(websuche)

@@ -66,11 +66,11 @@ namespace MailSucher
 						mail.Subject=" ";
 					}
 
-					Match cM        = cRx.Match(mail.Body);
-					Match cM2       = cRx.Match(mail.Subject);
-					Match cM3       = cRx.Match(mail.SenderName);
+					Match bodymatch     = cRx.Match(mail.Body);
+					Match betreffmatch  = cRx.Match(mail.Subject);
+					Match absendermatch = cRx.Match(mail.SenderName);
 
-					if (cM.Success || cM2.Success || cM3.Success)
+					if (bodymatch.Success || betreffmatch.Success || absendermatch.Success)
 					{
 						Console.WriteLine("********************************************");
 						Console.WriteLine("Betreff: "+mail.Subject);
@@ -109,19 +109,19 @@ namespace MailSucher
 			get		{ return Convert.ToString(Fundstellen_Mail_Betreff[a]);		}
 		}
 
-		public string abdafuer_mail2
+		public string abdafuer_mail_gesendet
 		{
 			// ReceivedTime is stored as a date and turned into text only here, using the current
 			// culture.
 			get		{ return Convert.ToString(Fundstellen_Mail_Gesendet[a]);		}
 		}
 
-		public string abdafuer_mail3
+		public string abdafuer_mail_absender
 		{
 			get		{ return Convert.ToString(Fundstellen_Mail_Absender[a]);		}
 		}
 
-		public string abdafuer_mail4
+		public string abdafuer_mail_body
 		{
 			get		{ return Convert.ToString(Fundstellen_Mail_Body[a]);		}
 		}
