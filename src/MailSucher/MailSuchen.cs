@@ -39,10 +39,9 @@ namespace MailSucher
 				// An invalid pattern throws here and is caught below, leaving zero hits.
 				Regex cRx = new Regex(suchbegriff, RegexOptions.IgnoreCase);
 
-				Microsoft.Office.Interop.Outlook.Application m_objOutlook;
-				m_objOutlook = new Microsoft.Office.Interop.Outlook.Application();
-				m_objOutlook =new Microsoft.Office.Interop.Outlook.Application();
-				oNameSpace = m_objOutlook.GetNamespace("MAPI");
+				Microsoft.Office.Interop.Outlook.Application oOutlook;
+				oOutlook = new Microsoft.Office.Interop.Outlook.Application();
+				oNameSpace = oOutlook.GetNamespace("MAPI");
 				oNameSpace.Logon(null, null, false, false);
 				oInboxFolder = oNameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderInbox);
 
