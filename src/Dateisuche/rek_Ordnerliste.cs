@@ -1,5 +1,5 @@
 /* Projekt: Holmes - ein Suchprogramm
- * Datei: Ordnerliste.cs
+ * Datei: rek_Ordnerliste.cs
  * Zweck: Liefert die Collection mit allen Daten zurück, die es geben soll.
  */
 
@@ -44,35 +44,35 @@ namespace Dateisuche
 			{
 				// The trailing "*" also matches longer extensions, e.g. "a.txtold" or "b.docx".
 				// StringSuchen only reads contents for paths ending in txt, doc or rtf.
-				FileInfo [] t1 = di.GetFiles("*.txt*");
-				for(int i=0;i<t1.Length;i++)
+				FileInfo [] txtDateien = di.GetFiles("*.txt*");
+				for(int i=0;i<txtDateien.Length;i++)
 				{
-					Ordnerliste.Add(t1[i].FullName) ;
+					Ordnerliste.Add(txtDateien[i].FullName) ;
 				}
 
-				FileInfo [] t2 = di.GetFiles("*.doc*");
+				FileInfo [] docDateien = di.GetFiles("*.doc*");
 
-				for(int i=0;i<t2.Length;i++)
+				for(int i=0;i<docDateien.Length;i++)
 				{
-					Ordnerliste.Add(t2[i].FullName) ;
+					Ordnerliste.Add(docDateien[i].FullName) ;
 				}
 
-				FileInfo [] t3 = di.GetFiles("*.rtf*");
+				FileInfo [] rtfDateien = di.GetFiles("*.rtf*");
 
-				for(int i=0;i<t3.Length;i++)
+				for(int i=0;i<rtfDateien.Length;i++)
 				{
-					Ordnerliste.Add(t3[i].FullName) ;
+					Ordnerliste.Add(rtfDateien[i].FullName) ;
 				}
 
 				// Subfolders are visited only after all three file patterns have run, so an
 				// exception from one of them also skips this folder's subfolders.
-				DirectoryInfo[] dis1 = di.GetDirectories() ;
-				for(int i=0;i<dis1.Length;i++)
+				DirectoryInfo[] unterordner = di.GetDirectories() ;
+				for(int i=0;i<unterordner.Length;i++)
 				{
 					// Dieser Ordner und Ordner-Verknüpfungen sollen nicht durchsucht werden.
-					if(Convert.ToString(dis1[i])!="ReinstallBackups" && (dis1[i].Attributes & FileAttributes.ReparsePoint)==0)
+					if(Convert.ToString(unterordner[i])!="ReinstallBackups" && (unterordner[i].Attributes & FileAttributes.ReparsePoint)==0)
 					{
-                        Sucher(dis1[i].FullName) ;
+                        Sucher(unterordner[i].FullName) ;
 					}
 				}
 
