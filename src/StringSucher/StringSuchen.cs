@@ -1,5 +1,5 @@
 /* Projekt: Holmes - ein Suchprogramm
- * Datei: SucheninStrings.cs
+ * Datei: StringSuchen.cs
  * Zweck: Sucheklasse für Textdatein, Microsoft Worddatein
  */
 using System;

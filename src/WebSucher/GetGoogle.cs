@@ -1,5 +1,5 @@
 /* Projekt: Holmes - ein Suchprogramm
- * Datei: WebsucheninStrings.cs
+ * Datei: GetGoogle.cs
  * Zweck: Sucheklasse für GoogleTreffer
  */
 
