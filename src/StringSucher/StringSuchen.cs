@@ -37,10 +37,10 @@ namespace StringSucher
 				if(Nodetype==XmlNodeType.Text)
 				{
 					// Match prüft den Dateinamen auf den Suchbegriff
-					Match cM = cRx.Match(Reader.Value);
+					Match namensmatch = cRx.Match(Reader.Value);
 					// A path that matches the term is a text hit whatever its extension, even
 					// .doc, and its contents are not read.
-					if (cM.Success)
+					if (namensmatch.Success)
 					{
 						Fundstellen_Text.Add(Reader.Value);
 					} 
@@ -58,8 +58,8 @@ namespace StringSucher
 								// Text zeilenweise abprüfen
 								while((line=sr.ReadLine()) !=null)
 								{
-									Match line2 = cRx.Match(line);
-									if(line2.Success) 
+									Match zeilenmatch = cRx.Match(line);
+									if(zeilenmatch.Success) 
 									{
 										ergebnis++;
 									}
