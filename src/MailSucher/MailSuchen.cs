@@ -16,7 +16,7 @@ namespace MailSucher
 	/// </summary>
 	public class MailSuchen 
 	{
-		private int a;
+		private int position;
 		private ArrayList	Fundstellen_Mail_Betreff;
 		private ArrayList   Fundstellen_Mail_Gesendet;
 		private ArrayList   Fundstellen_Mail_Absender;
@@ -27,7 +27,7 @@ namespace MailSucher
 		#region Konstruktor
 		public MailSuchen(string suchbegriff)
 		{
-			a = 0;
+			position = 0;
 			Fundstellen_Mail_Betreff    = new ArrayList();
 			Fundstellen_Mail_Gesendet   = new ArrayList();
 			Fundstellen_Mail_Absender   = new ArrayList();
@@ -99,30 +99,30 @@ namespace MailSucher
 		/// </summary>
 		public int zaehler
 		{
-			get		{return a;}
-			set		{a = value;}
+			get		{return position;}
+			set		{position = value;}
 		}
 
 		public string abdafuer_mail
 		{
-			get		{ return Convert.ToString(Fundstellen_Mail_Betreff[a]);		}
+			get		{ return Convert.ToString(Fundstellen_Mail_Betreff[position]);		}
 		}
 
 		public string abdafuer_mail_gesendet
 		{
 			// ReceivedTime is stored as a date and turned into text only here, using the current
 			// culture.
-			get		{ return Convert.ToString(Fundstellen_Mail_Gesendet[a]);		}
+			get		{ return Convert.ToString(Fundstellen_Mail_Gesendet[position]);		}
 		}
 
 		public string abdafuer_mail_absender
 		{
-			get		{ return Convert.ToString(Fundstellen_Mail_Absender[a]);		}
+			get		{ return Convert.ToString(Fundstellen_Mail_Absender[position]);		}
 		}
 
 		public string abdafuer_mail_body
 		{
-			get		{ return Convert.ToString(Fundstellen_Mail_Body[a]);		}
+			get		{ return Convert.ToString(Fundstellen_Mail_Body[position]);		}
 		}
 
 		public int groesse_mail

@@ -17,7 +17,7 @@ namespace StringSucher
 	/// </summary>
 	public class StringSuchen 
 	{
-		private int a=0;
+		private int position=0;
 		private ArrayList Fundstellen_Text = new ArrayList();
 		private ArrayList Fundstellen_Word = new ArrayList();
 
@@ -138,13 +138,13 @@ namespace StringSucher
 		#region Properties
 		public int zaehler
 		{
-			get		{return a;}
-			set		{a = value;}
+			get		{return position;}
+			set		{position = value;}
 		}
 
 		public string abdafuer_text
 		{
-			get		{ return Convert.ToString(Fundstellen_Text[a]);		}
+			get		{ return Convert.ToString(Fundstellen_Text[position]);		}
 		}
 
 		public int groesse_text
@@ -154,7 +154,7 @@ namespace StringSucher
 
 		public string abdafuer_word
 		{
-			get		{ return Convert.ToString(Fundstellen_Word[a]);		}
+			get		{ return Convert.ToString(Fundstellen_Word[position]);		}
 		}
 
 		public int groesse_word

@@ -16,7 +16,7 @@ namespace WebSucher
 	/// </summary>
 	public class GetGoogle 
 	{
-		private int a=0;
+		private int position=0;
 		string Arbeitsverzeichnis = Directory.GetCurrentDirectory();
 		private ArrayList WebTreffer = new ArrayList();
 
@@ -82,8 +82,8 @@ namespace WebSucher
 		#region Properties
 		public int zaehler
 		{
-			get		{return a;}
-			set		{a = value;}
+			get		{return position;}
+			set		{position = value;}
 		}
 
 		/// <summary>
@@ -91,7 +91,7 @@ namespace WebSucher
 		/// </summary>
 		public string abdafuer_web
 		{
-			get		{ return Convert.ToString(WebTreffer[a]);		}
+			get		{ return Convert.ToString(WebTreffer[position]);		}
 		}
 
 		public int groesse_web
