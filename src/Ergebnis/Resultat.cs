@@ -37,7 +37,7 @@ namespace Ergebnis
 		ArrayList Gesendet = new ArrayList();
 		ArrayList Absender = new ArrayList();
 		ArrayList Body     = new ArrayList();
-		int a=0;
+		int nummer=0;
 
 
 		public Resultat()
@@ -176,27 +176,27 @@ namespace Ergebnis
 			// Textdokumente prüfen
 			if (txtsuche) 
 			{
-				StringSuchen Dateisuche = new StringSuchen(Suchbegriff);
+				StringSuchen Stringsuche = new StringSuchen(Suchbegriff);
 				// Text and Word hits come from the same StringSuchen pass.
-				strings=Dateisuche.groesse_text;
-				word=Dateisuche.groesse_word;
+				strings=Stringsuche.groesse_text;
+				word=Stringsuche.groesse_word;
 
 				// Textdokumente anzeigen
 				for (int i=0;i<strings;i++) 
 				{
 					// zaehler must be set before each abdafuer_* read; the read returns the
 					// element at that index.
-					Dateisuche.zaehler=i;
-					tree.Nodes[0].Nodes.Add(new TreeNode(Dateisuche.abdafuer_text));
-					text.Add(Dateisuche.abdafuer_text);
+					Stringsuche.zaehler=i;
+					tree.Nodes[0].Nodes.Add(new TreeNode(Stringsuche.abdafuer_text));
+					text.Add(Stringsuche.abdafuer_text);
 				} // for-Schleife
 
 				// Word-Documents anzeigen
 				for (int i=0;i<word;i++)
 				{
-					Dateisuche.zaehler=i;
-					tree.Nodes[1].Nodes.Add(new TreeNode(Dateisuche.abdafuer_word));
-					docs.Add(Dateisuche.abdafuer_word);
+					Stringsuche.zaehler=i;
+					tree.Nodes[1].Nodes.Add(new TreeNode(Stringsuche.abdafuer_word));
+					docs.Add(Stringsuche.abdafuer_word);
 				}
 			}
 
@@ -268,15 +268,15 @@ namespace Ergebnis
 																						this.columnHeader_Name});
 
 					// Neuer Inhalt wird gezeigt:
-					a=0;
-					foreach(string i in text)
+					nummer=0;
+					foreach(string treffer in text)
 					{
 						// The ID is the letter plus the running index, e.g. "t0", "t1".
 						// liste_ItemActivate switches on the first letter.
-						System.Windows.Forms.ListViewItem i2 = new ListViewItem("t"+Convert.ToString(a));
-						i2.SubItems.Add(i);
-						liste.Items.Add(i2);
-						a++;
+						System.Windows.Forms.ListViewItem zeile = new ListViewItem("t"+Convert.ToString(nummer));
+						zeile.SubItems.Add(treffer);
+						liste.Items.Add(zeile);
+						nummer++;
 					}
 					break;
 				case "Word-Dokumente":
@@ -290,13 +290,13 @@ namespace Ergebnis
 																						this.columnHeader_Name});
 
 					// Neuer Inhalt wird gezeigt:
-					a=0;
-					foreach(string i in docs)
+					nummer=0;
+					foreach(string treffer in docs)
 					{
-						System.Windows.Forms.ListViewItem i2 = new ListViewItem("w"+Convert.ToString(a));
-						i2.SubItems.Add(i);
-						liste.Items.Add(i2);
-						a++;
+						System.Windows.Forms.ListViewItem zeile = new ListViewItem("w"+Convert.ToString(nummer));
+						zeile.SubItems.Add(treffer);
+						liste.Items.Add(zeile);
+						nummer++;
 					}
 					break;
 				case "Mail":
@@ -313,17 +313,17 @@ namespace Ergebnis
 																						this.columnHeader_datum});
 
 					// Neuer Inhalt wird gezeigt:
-					a=0;
-					foreach(string i in Betreff)
+					nummer=0;
+					foreach(string treffer in Betreff)
 					{
 						// The number after "m" is the position in Betreff, Absender, Gesendet and
 						// Body; e.g. "m12" is the thirteenth mail hit.
-						System.Windows.Forms.ListViewItem i2 = new ListViewItem("m"+Convert.ToString(a));
-						i2.SubItems.Add(i);
-						i2.SubItems.Add(Convert.ToString(Absender[a]));
-						i2.SubItems.Add(Convert.ToString(Gesendet[a]));
-						liste.Items.Add(i2);
-						a++;
+						System.Windows.Forms.ListViewItem zeile = new ListViewItem("m"+Convert.ToString(nummer));
+						zeile.SubItems.Add(treffer);
+						zeile.SubItems.Add(Convert.ToString(Absender[nummer]));
+						zeile.SubItems.Add(Convert.ToString(Gesendet[nummer]));
+						liste.Items.Add(zeile);
+						nummer++;
 					}
 					break;
 				case "Internet":
@@ -338,13 +338,13 @@ namespace Ergebnis
 																						this.columnHeader_Name});
 
 					// Neuer Inhalt wird gezeigt:
-					a=0;
-					foreach(string i in Internet)
+					nummer=0;
+					foreach(string treffer in Internet)
 					{
-						System.Windows.Forms.ListViewItem i2 = new ListViewItem("i"+Convert.ToString(a));
-						i2.SubItems.Add(i);
-						liste.Items.Add(i2);
-						a++;
+						System.Windows.Forms.ListViewItem zeile = new ListViewItem("i"+Convert.ToString(nummer));
+						zeile.SubItems.Add(treffer);
+						liste.Items.Add(zeile);
+						nummer++;
 					}
 					break;
 			}
