@@ -144,13 +144,13 @@ namespace Ergebnis
 			this.Controls.Add(this.liste);
 			this.Name = "Resultat";
 			this.Text = "Resultat";
-			this.Load += new System.EventHandler(this.Nebenfenster_Load);
+			this.Load += new System.EventHandler(this.Resultat_Load);
 			this.ResumeLayout(false);
 
 		}
 		#endregion
 
-		private void Nebenfenster_Load(object sender, System.EventArgs e)
+		private void Resultat_Load(object sender, System.EventArgs e)
 		{
 		}
 
@@ -358,7 +358,7 @@ namespace Ergebnis
 					try 
 					{
 						// The URL is passed to IExplore.exe as its argument.
-						System.Diagnostics.Process.Start("IExplore.exe",Convert.ToString(liste.FocusedItem.SubItems[1].Text));
+						System.Diagnostics.Process.Start("IExplore.exe",liste.FocusedItem.SubItems[1].Text);
 					}
 					catch(Exception e2)
 					{
@@ -370,7 +370,7 @@ namespace Ergebnis
 					{
 						// The path is started through the shell, which opens it with its
 						// associated program.
-						System.Diagnostics.Process.Start(Convert.ToString(liste.FocusedItem.SubItems[1].Text));
+						System.Diagnostics.Process.Start(liste.FocusedItem.SubItems[1].Text);
 					}
 					catch(Exception e2)
 					{
@@ -380,7 +380,7 @@ namespace Ergebnis
 				case "w":
 					try 
 					{
-						System.Diagnostics.Process.Start(Convert.ToString(liste.FocusedItem.SubItems[1].Text));
+						System.Diagnostics.Process.Start(liste.FocusedItem.SubItems[1].Text);
 					}
 					catch(Exception e2)
 					{
