@@ -137,7 +137,7 @@ namespace Holmes
 					Start.Enabled=false;
 					// The drive scan runs on the UI thread and rewrites test.xml. It must finish
 					// before Einlesen, because StringSuchen reads that file.
-					rek_Ordnerliste STest = new rek_Ordnerliste();
+					new rek_Ordnerliste();
 					Start.Enabled=true;
 				}
 
